@@ -16,7 +16,7 @@ public class CalibrationMenuListener : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		StartCoroutine(CountDown(1f));
 	}
 	
 	// Update is called once per frame

@@ -31,6 +31,12 @@ public class Coin : MonoBehaviour
 
     }
 
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+            AddCoin();
+    }
+
     public void AddCoin()
     {
         player = GameObject.FindWithTag("Player").gameObject;

@@ -91,6 +91,7 @@ public class LapController : MonoBehaviour
 				&& !collide.GetComponentInParent<Movement>().playerRankUpdated) {
 				collide.GetComponentInParent<Movement>().playerRankUpdated=true;
 				Variables.DolphinsLapRank++;
+				Variables.playerRank = Variables.DolphinsLapRank - 1;
 				// With exactly two dolphins left, crossing first wins. At timeScale 0.5 the
 				// 2-second wait in WinCondition lasts about 4 real seconds.
 				if (Variables.DolphinsLapRank.Equals (1) && Variables.totalLapDolphins.Equals (2)) {
@@ -136,6 +137,20 @@ public class LapController : MonoBehaviour
 				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// Ends the race with the player at place PositionCount: places 1 to 4 complete the level, 5 is a
+	/// loss.
+	/// </summary>
+	public void LevelCompletionLogic ()
+	{
+		Variables.isLevelComplete = true;
+		Variables.playerRank = PositionCount - 1;
+		if (PositionCount < 5)
+			GameOverObj.LevelComplete ();
+		else
+			GameOverObj.LevelFail ();
 	}
 
 	IEnumerator nextLapReset (Collider obj)

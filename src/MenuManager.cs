@@ -163,7 +163,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 		{
 			SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.BUTTONCLICKSOUND,GameManager.GameState.STORE);
 			UserPrefs.currentStoreMenuScreen = 1;
-			Instantiate(Resources.Load("Menus/StoreMenu"));
+			Instantiate(Resources.Load("uGUIMenus/StoreMenu"));
 			SingeltonBase<GAManager>.Instance.LogDesignEvent("Store:Open");
 		}
 		

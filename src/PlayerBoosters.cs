@@ -39,6 +39,7 @@ public class PlayerBoosters : MonoBehaviour
 
         colliderObject = GameObject.FindGameObjectsWithTag("WaterPatch");
         waterPatches = GetColliders(colliderObject, waterPatches);
+        setShieldBooster();
     }
 
     void Update()
@@ -61,6 +62,9 @@ public class PlayerBoosters : MonoBehaviour
                 Variables.isShieldOn = false;
                 ignoreCollisionBoosterButton.SetActive(false);
                 timerForIgnoreCollisionBooster = Variables.BOOST_TIMER;
+                IgnoreCollision(obstacles, false);
+                IgnoreCollision(waterPatches, false);
+                DisableTreeHurdles(bushes, true);
                 UserPrefs.Save();
             }
         }
@@ -72,6 +76,9 @@ public class PlayerBoosters : MonoBehaviour
     {
         ignoreCollision = true;
         Variables.isShieldOn = true;
+        IgnoreCollision(obstacles, true);
+        IgnoreCollision(waterPatches, true);
+        DisableTreeHurdles(bushes, false);
         // The button is made non-interactable so the shield cannot be restarted while the timer
         // runs.
         ignoreCollisionBoosterButton.GetComponent<Button>().interactable = false;

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 public class PlayerCustomization : MonoBehaviour 
 {
     // Hair and body animation switch
-    SkinnedMeshRenderer saddleRenderer;
-    SkinnedMeshRenderer hairRenderer;
-    SkinnedMeshRenderer bodyRenderer;
+    public SkinnedMeshRenderer saddleRenderer;
+    public SkinnedMeshRenderer hairRenderer;
+    public SkinnedMeshRenderer bodyRenderer;
     // Array of materials to be instantiated in each index
     public Material[] hairs, body, saddle;
 
@@ -78,8 +78,7 @@ public class PlayerCustomization : MonoBehaviour
         bodyCounter = Variables.bodyNumber; 
         
         
-        // The renderer fields are never assigned in this file, so these calls need them to be set
-        // before Start runs.
+        // The renderer fields are set in the Inspector.
         AttributeSelection(hairs, hairCounter, hairRenderer);
         Selection(hairSelectionSprite, hairCounter); 
         

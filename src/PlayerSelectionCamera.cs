@@ -23,7 +23,7 @@ public class PlayerSelectionCamera : MonoBehaviour
 	void Start()
 	{
 		//get the current player for the current position of the selection.. 
-		currentPosition = UserPrefs.currentPlayer;
+		currentPosition = UserPrefs.playerID;
 		
 		//preparing array for the iTween...
 		ht.Add("time",10);

@@ -13,6 +13,12 @@ public class PropElectricityPlayer : MonoBehaviour
     private Material playerMaterial;
     private bool isEffectApplied;
 
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+            ApplyEffect(other.gameObject);
+    }
+
     public void ApplyEffect(GameObject player)
     {
         // The flag ignores repeat hits until ActivateCollider clears it 4 seconds later.

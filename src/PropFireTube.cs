@@ -12,6 +12,12 @@ public class PropFireTube : MonoBehaviour
     Movement playerMovementScript;
     private Material playerMaterial;
 
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+            ApplyEffect(other.gameObject);
+    }
+
     public void ApplyEffect(GameObject player)
     {
         // There is no re-entry guard. The collider is disabled here and re-enabled after 4

@@ -24,8 +24,8 @@ public class RevivePopupListener : MonoBehaviour {
 	public void OnCancelBtnClick () {
 		// Restores normal time before finishing the level, as the popup is shown with time paused.
 		Time.timeScale = 1;
-		FinsihLine fl = (FinsihLine)FindObjectOfType(typeof(FinsihLine));
-		// PositionCount is set to 5 before LevelCompletionLogic runs; a missing FinsihLine throws
+		LapController fl = (LapController)FindObjectOfType(typeof(LapController));
+		// PositionCount is set to 5 before LevelCompletionLogic runs; a missing finish line throws
 		// here.
 		fl.PositionCount = 5;
 		fl.LevelCompletionLogic();

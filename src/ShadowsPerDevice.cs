@@ -19,6 +19,9 @@ public class ShadowsPerDevice : MonoBehaviour
 	// Use this for initialization
 	void Awake () 
 	{
+		CastShadowsLength = ObjectsCastingShadows.Length;
+		ReciveShadowsLength = ObjectsReciveingShadows.Length;
+		LightsLength = Lights.Length;
 		// This reads values filled by DeviceSpecificationCheck, so that check must run first. No
 		// shadow support or under 1000 MB turns shadows off.
 		if(StaticVariables.supportShadows == false || StaticVariables.SystemMemorySize < 1000)

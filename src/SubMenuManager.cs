@@ -80,6 +80,7 @@ public class SubMenuManager : SingeltonBase<SubMenuManager>
                 Instantiate(Resources.Load("uGUIMenus/LevelUnlockEpisode"));
                 break;
             case GameManager.GameState.STORE:
+                Instantiate(Resources.Load("uGUIMenus/StoreMenu"));
                 break;
             case GameManager.GameState.GAMEPLAY:
                 break;
