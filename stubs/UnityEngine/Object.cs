@@ -94,5 +94,21 @@ namespace UnityEngine
 		}
 
 		public static T FindObjectOfType<T>() where T : Object { return FindObjectOfType(typeof(T)) as T; }
+
+		/// <summary>Every active object of the type, in creation order.</summary>
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			List<T> found = new List<T>();
+			foreach (GameObject go in Host.SceneObjects())
+				if (go.activeInHierarchy)
+				{
+					if (go is T)
+						found.Add(go as T);
+					foreach (Component c in go.components)
+						if (c is T && !c.destroyed)
+							found.Add(c as T);
+				}
+			return found.ToArray();
+		}
 	}
 }
