@@ -48,9 +48,9 @@ namespace GameStart
 
 		/// <summary>A button whose handler is given the button itself (OnClickHandlerScript and the
 		/// other by-name listeners).</summary>
-		public static Button Btn(Transform parent, string name, UnityAction<GameObject> onClick)
+		public static Button BtnSelf(Transform parent, string name, UnityAction<GameObject> onClick)
 		{
-			Button button = Btn(parent, name, (UnityAction)null);
+			Button button = Btn(parent, name, null);
 			UnityEventTools.AddObjectPersistentListener(button.onClick, onClick, button.gameObject);
 			return button;
 		}

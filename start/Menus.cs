@@ -38,7 +38,7 @@ namespace GameStart
 			GameObject root = Go(name, null, tag);
 			OnClickHandlerScript handler = root.AddComponent<OnClickHandlerScript>();
 			foreach (string button in buttons)
-				Btn(root.transform, button, handler.OnClick);
+				BtnSelf(root.transform, button, handler.OnClick);
 			return root;
 		}
 
@@ -197,8 +197,8 @@ namespace GameStart
 			complete.RightStar = Star(root.transform, "RightStar");
 			Btn(root.transform, "btn_Next", complete.onNextBtnClick);
 			OnClickHandlerScript handler = root.AddComponent<OnClickHandlerScript>();
-			Btn(root.transform, "btn_Restart", handler.OnClick);
-			Btn(root.transform, "btn_Home", handler.OnClick);
+			BtnSelf(root.transform, "btn_Restart", handler.OnClick);
+			BtnSelf(root.transform, "btn_Home", handler.OnClick);
 			return root;
 		}
 
@@ -207,8 +207,8 @@ namespace GameStart
 			GameObject root = Go("LevelFail", null, "LevelFail");
 			Btn(root.transform, "btn_Next", root.AddComponent<LevelFailListener>().NextLevel);
 			OnClickHandlerScript handler = root.AddComponent<OnClickHandlerScript>();
-			Btn(root.transform, "btn_Restart", handler.OnClick);
-			Btn(root.transform, "btn_Home", handler.OnClick);
+			BtnSelf(root.transform, "btn_Restart", handler.OnClick);
+			BtnSelf(root.transform, "btn_Home", handler.OnClick);
 			return root;
 		}
 

@@ -21,7 +21,7 @@ namespace GameStart
 
 			buy.totalCoins = Label(t, "lbl_TotalCoins");
 			buy.buyPanel = Go("BuyPanel", t);
-			Btn(buy.buyPanel.transform, "btn_UnlockAll", buttons.onBtnClick);
+			BtnSelf(buy.buyPanel.transform, "btn_UnlockAll", buttons.onBtnClick);
 			buy.upgradePanel = Go("UpgradePanel", t);
 
 			choice.buyController = buy;
@@ -33,7 +33,7 @@ namespace GameStart
 			choice.preArrow = Btn(t, "btn_PreviousDolphin", choice.DecrementIndex).gameObject;
 			choice.CameraStartPointParentName = "CameraStartPoints";
 			choice.CameraEndPointParentName = "CameraEndPoints";
-			choice.MenuPlayerParentPrefab = Resources.Load("MenuDolphins") as GameObject;
+			choice.MenuPlayerParentPrefab = MenuDolphins();
 
 			Transform upgrades = buy.upgradePanel.transform;
 			skills.SpeedBar = Img(upgrades, "SpeedBar");
@@ -65,7 +65,7 @@ namespace GameStart
 			Customization(root);
 
 			foreach (string name in new[] { "btn_Back", "btn_Restore", "btn_FreeCoins" })
-				Btn(t, name, buttons.onBtnClick);
+				BtnSelf(t, name, buttons.onBtnClick);
 			root.AddComponent<PlayerPreviewHUDController>().survivalModeText = Label(t, "lbl_Survival");
 			return root;
 		}
@@ -93,7 +93,7 @@ namespace GameStart
 			shop.unlockButtonPriceText = Label(t, "lbl_ItemPrice");
 			shop.cashText = Label(t, "lbl_Cash");
 			shop.buyButton = Btn(t, "btn_Buy", shop.BuyButton).gameObject;
-			shop.playButton = Btn(root.transform, "btn_Play", root.GetComponent<SelectionMenuButtonHandler>().onBtnClick).gameObject;
+			shop.playButton = BtnSelf(root.transform, "btn_Play", root.GetComponent<SelectionMenuButtonHandler>().onBtnClick).gameObject;
 		}
 
 		static Material[] Materials(string name, int count)

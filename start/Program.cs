@@ -125,7 +125,16 @@ namespace GameStart
 					roots.Add(go.name);
 			return "state: " + SingeltonBase<GameManager>.Instance.GetCurrentGameState() + " scene=" + Application.loadedLevelName
 				+ " coins=" + UserPrefs.totalCoins + " level=" + UserPrefs.currentLevel + " mode=" + Variables.currentModeType
-				+ " time=" + Time.time.ToString("F1", CultureInfo.InvariantCulture) + " roots=" + string.Join(",", roots);
+				+ " time=" + Time.time.ToString("F1", CultureInfo.InvariantCulture) + Positions() + " roots=" + string.Join(",", roots);
+		}
+
+		static string Positions()
+		{
+			string text = "";
+			foreach (string tag in new[] { "Player", "AINPC" })
+				foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag))
+					text += " " + go.name + "=" + go.transform.position;
+			return text;
 		}
 	}
 }
