@@ -283,12 +283,7 @@ namespace UnityStandIn
 
 		static void EndOfFrame()
 		{
-			foreach (KeyValuePair<Object, float> entry in destroyQueue.ToArray())
-				if (entry.Value <= Time.time + 1e-5f)
-				{
-					destroyQueue.Remove(entry);
-					DestroyNow(entry.Key);
-				}
+			DestroyDue();
 			if (pendingScene != null)
 			{
 				string name = pendingScene;
@@ -306,7 +301,18 @@ namespace UnityStandIn
 						BuildLive(scenes[i].Value);
 					}
 				op.isDone = true;
+				DestroyDue();
 			}
+		}
+
+		static void DestroyDue()
+		{
+			foreach (KeyValuePair<Object, float> entry in destroyQueue.ToArray())
+				if (entry.Value <= Time.time + 1e-5f)
+				{
+					destroyQueue.Remove(entry);
+					DestroyNow(entry.Key);
+				}
 		}
 
 		/// <summary>Runs a builder with the life cycle held back, then wakes what it made, in order.</summary>
