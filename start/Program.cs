@@ -84,16 +84,24 @@ namespace GameStart
 			return "unknown command: " + line.Trim();
 		}
 
-		/// <summary>Presses the active button, or flips the active toggle, of that name; the newest
-		/// one when several are open.</summary>
+		/// <summary>Presses the active button, or flips the active toggle, of that name. As on a
+		/// screen, the newest menu or popup covers the ones beneath it.</summary>
 		public static string Click(string name)
 		{
 			Selectable target = null;
+			GameObject top = null;
 			foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
-				if (s.name == name && s.enabled)
-					target = s;
+				if (s.enabled)
+				{
+					if (s.name == name)
+						target = s;
+					if (top == null || Order(s.transform.root.gameObject) > Order(top))
+						top = s.transform.root.gameObject;
+				}
 			if (target == null)
 				return "no active button named " + name;
+			if (target.transform.root.gameObject != top)
+				return name + " is covered by " + top.name;
 			if (!target.interactable)
 				return name + " is not interactable";
 			if (target is Toggle)
@@ -102,6 +110,11 @@ namespace GameStart
 				((Button)target).onClick.Invoke();
 			Host.Step();
 			return null;
+		}
+
+		static int Order(GameObject root)
+		{
+			return Array.IndexOf(UnityEngine.Object.FindObjectsOfType<GameObject>(), root);
 		}
 
 		/// <summary>A touch that begins mid-screen, moves 100 pixels up or down and ends.</summary>
