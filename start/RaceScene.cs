@@ -146,7 +146,7 @@ namespace GameStart
 		static void Rival(Transform parent, int index, float length)
 		{
 			float x = index % 2 == 0 ? 2 + index : -2 - index;
-			float z = -12 - 2 * index;
+			float z = -20 - 2 * index;
 			Path("AIPath" + index, null, new Vector3(x, 0, z), new Vector3(x, 0, length + 10));
 			GameObject rival = Go("Rival" + index, parent, "AINPC").At(x, 0, z);
 			rival.AddComponent<Animator>();
