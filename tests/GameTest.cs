@@ -69,12 +69,15 @@ public abstract class GameTest : IDisposable
 		UserPrefs.Load();
 	}
 
+	/// <summary>Like Unity, the host logs a script's exception and goes on; a test takes none.</summary>
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		string errors = string.Join("\n", Host.Errors);
 		Host.Reset();
 		if (Directory.Exists(dataFolder))
 			Directory.Delete(dataFolder, true);
+		Assert.Equal("", errors);
 	}
 
 	protected string Log { get { return log.ToString(); } }

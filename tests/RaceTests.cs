@@ -140,14 +140,20 @@ public class RaceTests : GameTest
 		Assert.False(Variables.FastButtonPressed);
 	}
 
-	[Fact]
-	public void LavaKillsAndTheVideoRevivesThePlayerBehindTheSpot()
+	/// <summary>A double-bet race where the player steers right into the lava and the revive popup opens.</summary>
+	static void DieInLava()
 	{
 		LoadRace(Variables.ModeType.DoubleBetMode, 0);
 		Host.HorizontalAxis = 1;
 		Wait(4);
 		Host.HorizontalAxis = 0;
 		Wait(6);
+	}
+
+	[Fact]
+	public void LavaKillsAndTheVideoRevivesThePlayerBehindTheSpot()
+	{
+		DieInLava();
 		Assert.NotNull(Find("RevivePopup"));
 		Assert.Equal(0, Time.timeScale);
 		float z = Player.transform.position.z;
@@ -159,23 +165,28 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
-	public void CancellingTheRevivePopupEndsTheRaceLost()
+	public void CancellingTheRevivePopupLosesTheRaceAndARestartedWinIsFirstPlace()
 	{
-		LoadRace(Variables.ModeType.DoubleBetMode, 0);
-		Host.HorizontalAxis = 1;
-		Wait(4);
-		Host.HorizontalAxis = 0;
-		Wait(6);
+		DieInLava();
 		Click("btn_Cancel");
 		Wait(5);
 		Assert.NotNull(Find("LevelFail"));
 		Assert.Equal(0, UserPrefs.totalCoins);
+
+		Click("btn_Restart");
+		Wait(2.1f);
+		Click("btn_Begin");
+		FinishRace();
+		Wait(3);
+		Assert.Equal(3, UserPrefs.LevelsStars[0]);
+		Assert.Equal(700 * 2, UserPrefs.totalCoins);
 	}
 
 	[Fact]
 	public void EscapePausesAndResumesTheRaceAndThePauseMenuGoesHome()
 	{
 		LoadRace(Variables.ModeType.CareerMode, 5);
+		Assert.Null(GameObject.Find("CalibrationMenu"));
 		Game.Command("key Escape");
 		Assert.NotNull(Find("LevelExit"));
 		Assert.Equal(0, Time.timeScale);
