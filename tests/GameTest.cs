@@ -122,7 +122,7 @@ public abstract class GameTest : IDisposable
 	{
 		Variables.currentModeType = mode;
 		UserPrefs.currentLevel = level;
-		Application.LoadLevel("Dolphin_Race 1");
+		Host.LoadScene("Dolphin_Race 1");
 		Wait(2.1f);
 		Click("btn_Begin");
 		Wait(3.2f);

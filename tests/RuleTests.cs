@@ -97,7 +97,7 @@ public class RuleTests : GameTest
 	public void ASurvivalPlayerWhoIsLastAcrossALapIsOut()
 	{
 		Variables.currentModeType = Variables.ModeType.SurvivalMode;
-		Application.LoadLevel("Dolphin_Race 1");
+		Host.LoadScene("Dolphin_Race 1");
 		Wait(2.1f);
 		Click("btn_Begin");
 		Wait(3.2f);

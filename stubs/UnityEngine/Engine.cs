@@ -107,12 +107,17 @@ namespace UnityEngine
 	{
 		public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
 
+		[Obsolete("Use SceneManager to load scenes.")]
 		public static int loadedLevel { get { return Host.loadedLevel; } }
 		public static string loadedLevelName { get { return Host.loadedLevelName; } }
 
+		[Obsolete("Use SceneManager to load scenes.")]
 		public static void LoadLevel(string name) { Host.RequestLoad(name, -1); }
+		[Obsolete("Use SceneManager to load scenes.")]
 		public static void LoadLevel(int index) { Host.RequestLoad(null, index); }
+		[Obsolete("Use SceneManager to load scenes.")]
 		public static AsyncOperation LoadLevelAsync(string name) { return Host.RequestLoad(name, -1); }
+		[Obsolete("Use SceneManager to load scenes.")]
 		public static AsyncOperation LoadLevelAsync(int index) { return Host.RequestLoad(null, index); }
 
 		/// <summary>No browser here: the address is logged.</summary>

@@ -123,7 +123,7 @@ namespace UnityStandIn
 
 		public static void LoadScene(string name)
 		{
-			Application.LoadLevel(name);
+			RequestLoad(name, -1);
 			Step();
 		}
 

@@ -77,6 +77,7 @@ namespace UnityEngine
 			return current;
 		}
 
+		[System.Obsolete("FindChild has been deprecated. Use Transform.Find instead.")]
 		public Transform FindChild(string name) { return Find(name); }
 
 		public Vector3 lossyScale
