@@ -219,7 +219,7 @@ public class MenuTests : GameTest
 		Click("btn_Music");
 		Assert.False(UserPrefs.isSound);
 		Assert.False(UserPrefs.isMusic);
-		Assert.All(SingeltonBase<SoundManager>.Instance.GetComponents<AudioSource>(), source => Assert.True(source.mute));
+		Assert.All(SingeltonBase<SoundManager>.Instance.gameObject.GetComponents<AudioSource>(), source => Assert.True(source.mute));
 		Click("btn_Close");
 		Assert.Equal(GameManager.GameState.MODESELECTION, State);
 		Launch();
