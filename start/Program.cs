@@ -141,12 +141,13 @@ namespace GameStart
 				+ " time=" + Time.time.ToString("F1", CultureInfo.InvariantCulture) + Positions() + " roots=" + string.Join(",", roots);
 		}
 
+		/// <summary>Where each dolphin is: the player, the rivals and the menu dolphins.</summary>
 		static string Positions()
 		{
 			string text = "";
-			foreach (string tag in new[] { "Player", "AINPC" })
-				foreach (GameObject go in GameObject.FindGameObjectsWithTag(tag))
-					text += " " + go.name + "=" + go.transform.position;
+			foreach (Rigidbody body in UnityEngine.Object.FindObjectsOfType<Rigidbody>())
+				if (body.GetComponent<Animator>() != null)
+					text += " " + body.name + "=" + body.transform.position;
 			return text;
 		}
 	}
