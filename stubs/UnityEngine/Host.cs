@@ -150,8 +150,6 @@ namespace UnityStandIn
 					yield return objects[i];
 		}
 
-		internal static IEnumerable<GameObject> SceneObjects() { return AllSceneObjects(); }
-
 		static bool Live(GameObject go) { return suspended == 0 && !go.isPrefab && !go.destroyed; }
 
 		// ----- life cycle -----

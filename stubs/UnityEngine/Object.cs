@@ -83,7 +83,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Host.SceneObjects())
+			foreach (GameObject go in Host.AllSceneObjects())
 				if (go.activeInHierarchy)
 				{
 					Component c = go.GetComponent(type);
@@ -99,7 +99,7 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			List<T> found = new List<T>();
-			foreach (GameObject go in Host.SceneObjects())
+			foreach (GameObject go in Host.AllSceneObjects())
 				if (go.activeInHierarchy)
 				{
 					if (go is T)
