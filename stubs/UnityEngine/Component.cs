@@ -51,7 +51,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isActiveAndEnabled { get { return enabledValue && owner.activeInHierarchy; } }
 	}
 
 	/// <summary>A started coroutine; yielding it waits until it has finished.</summary>
@@ -76,15 +75,9 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
-		public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, routine); }
-		public void StopAllCoroutines() { Host.StopCoroutines(this, null); }
 
 		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Invoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
-		public void CancelInvoke() { Host.CancelInvoke(this, null); }
-		public bool IsInvoking(string methodName) { return Host.IsInvoking(this, methodName); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

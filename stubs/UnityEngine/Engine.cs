@@ -75,7 +75,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -93,7 +92,6 @@ namespace UnityEngine
 		public static float GetAxis(string axisName) { return axisName == "Horizontal" ? Host.HorizontalAxis : 0; }
 		public static Vector3 acceleration { get { return Host.Acceleration; } }
 		public static Touch[] touches { get { return (Touch[])Host.Touches.Clone(); } }
-		public static int touchCount { get { return Host.Touches.Length; } }
 		public static Touch GetTouch(int index) { return Host.Touches[index]; }
 	}
 
@@ -142,8 +140,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message); }
-		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogError(object message) { Console.WriteLine("Error: " + message); }
 	}
 
 	/// <summary>Kept in a file in the data folder (environment variable UNITY_STANDIN_DATA, by default
@@ -155,8 +151,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return store.Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { store.Set(key, value); }
-		public static float GetFloat(string key) { return store.Get(key, 0f); }
-		public static void SetFloat(string key, float value) { store.Set(key, value); }
 		public static string GetString(string key) { return store.Get(key, ""); }
 		public static void SetString(string key, string value) { store.Set(key, value); }
 		public static bool HasKey(string key) { return store.Has(key); }

@@ -185,7 +185,7 @@ namespace UnityStandIn
 					Wake(mb);
 				else if (mb.awoken && mb.enabled)
 				{
-					StopCoroutines(mb, null);
+					StopCoroutines(mb);
 					Call(mb, "OnDisable");
 				}
 			}
@@ -362,7 +362,7 @@ namespace UnityStandIn
 			if (mb.enabled && owner.activeInHierarchy)
 				Call(mb, "OnDisable");
 			Call(mb, "OnDestroy");
-			StopCoroutines(mb, null);
+			StopCoroutines(mb);
 			invokes.RemoveAll(e => e.target == mb);
 		}
 
@@ -553,11 +553,6 @@ namespace UnityStandIn
 			invokes.RemoveAll(e => e.target == mb && (method == null || e.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour mb, string method)
-		{
-			return invokes.Exists(e => e.target == mb && e.method == method);
-		}
-
 		static void RunInvokes()
 		{
 			List<InvokeEntry> due = invokes.FindAll(e => e.due <= Time.time + 1e-5f);
@@ -589,10 +584,10 @@ namespace UnityStandIn
 			return c;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour mb, IEnumerator routine)
+		internal static void StopCoroutines(MonoBehaviour mb)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (c.owner == mb && (routine == null || c.routine == routine))
+				if (c.owner == mb)
 				{
 					c.finished = true;
 					coroutines.Remove(c);

@@ -163,8 +163,6 @@ namespace UnityEngine
 		public bool WasTriggered(string name) { return triggers.Contains(name); }
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
-		public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0; }
 	}
 }

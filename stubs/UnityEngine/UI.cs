@@ -46,8 +46,6 @@ namespace UnityEngine.Events
 				Host.Guard(() => l.call.DynamicInvoke(args));
 			}
 		}
-
-		public void RemoveAllListeners() { listeners.Clear(); }
 	}
 
 	public class UnityEvent : UnityEventBase
