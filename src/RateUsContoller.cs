@@ -53,6 +53,10 @@ public class RateUsContoller : MonoBehaviour
 		UserPrefs.isRatesUS = true;
 		// Destroys the whole prompt by its tag, not just this button.
 		Destroy (GameObject.FindWithTag ("RateUs"));
+		if (SingeltonBase<GameManager>.Instance.GetPreviousGameState () == GameManager.GameState.LEVELCOMPLETE)
+		{
+			SingeltonBase<GameManager>.Instance.ChangeState (GameManager.SoundState.LEVELCOMPLETIONSOUND, GameManager.GameState.LEVELCOMPLETE);
+		}
 	}
 
 	void sendRateUsCall ()

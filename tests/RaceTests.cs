@@ -220,5 +220,9 @@ public class RaceTests : GameTest
 		Assert.Contains("OpenURL: market://details?id=com.brilaro.dolphin.racing", Log);
 		Assert.True(UserPrefs.isRatesUS);
 		Assert.Null(Find("RateUs"));
+		Wait(4);
+		Assert.Equal(GameManager.GameState.LEVELCOMPLETE, State);
+		Assert.NotNull(Find("LevelComplete"));
+		Assert.Equal(700 * 3, UserPrefs.totalCoins);
 	}
 }
