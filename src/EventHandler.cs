@@ -65,6 +65,19 @@ public class EventHandler : MonoBehaviour
 		controlManager.setBoostEffect(true);
 	}
 
+	/// <summary>The easy button is held: the player swims slowly until it comes up.</summary>
+	public void onEasyBtnDown()
+	{
+		isSlowBtnPressed = true;
+		GameObject.FindWithTag("Player").GetComponent<PlayerController>().onSlowBtnRunDown();
+	}
+
+	public void onEasyBtnUp()
+	{
+		isSlowBtnPressed = false;
+		GameObject.FindWithTag("Player").GetComponent<PlayerController>().onSlowRunBtnUp();
+	}
+
 	public void pauseOnEscape()
 	{
 		Time.timeScale = 0;

@@ -1,6 +1,7 @@
 using UnityEditor.Events;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace GameStart
@@ -44,6 +45,18 @@ namespace GameStart
 			if (onClick != null)
 				UnityEventTools.AddPersistentListener(button.onClick, onClick);
 			return button;
+		}
+
+		/// <summary>A held button: an EventTrigger joins its pointer-down and pointer-up to handlers.</summary>
+		public static void Hold(Button button, UnityAction down, UnityAction up)
+		{
+			EventTrigger trigger = button.gameObject.AddComponent<EventTrigger>();
+			EventTrigger.Entry press = new EventTrigger.Entry { eventID = EventTriggerType.PointerDown };
+			UnityEventTools.AddPersistentListener(press.callback, down);
+			EventTrigger.Entry release = new EventTrigger.Entry { eventID = EventTriggerType.PointerUp };
+			UnityEventTools.AddPersistentListener(release.callback, up);
+			trigger.triggers.Add(press);
+			trigger.triggers.Add(release);
 		}
 
 		/// <summary>A button whose handler is given the button itself (OnClickHandlerScript and the

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandIn;
 
@@ -51,6 +52,9 @@ namespace GameStart
 			{
 			case "click":
 				return Click(argument);
+			case "press":
+			case "release":
+				return Pointer(argument, parts[0] == "press");
 			case "key":
 				KeyCode key;
 				if (!Enum.TryParse(argument, true, out key))
@@ -88,7 +92,41 @@ namespace GameStart
 		/// screen, the newest menu or popup covers the ones beneath it.</summary>
 		public static string Click(string name)
 		{
-			Selectable target = null;
+			Selectable target;
+			string answer = Target(name, out target);
+			if (answer != null)
+				return answer;
+			if (!target.interactable)
+				return name + " is not interactable";
+			if (target is Toggle)
+				((Toggle)target).isOn = !((Toggle)target).isOn;
+			else
+				((Button)target).onClick.Invoke();
+			Host.Step();
+			return null;
+		}
+
+		/// <summary>Pointer down (press) or up (release) on the active object of that name, for
+		/// buttons that are held.</summary>
+		static string Pointer(string name, bool down)
+		{
+			Selectable target;
+			string answer = Target(name, out target);
+			if (answer != null)
+				return answer;
+			EventTrigger trigger = target.GetComponent<EventTrigger>();
+			if (trigger != null && down)
+				trigger.OnPointerDown(new PointerEventData());
+			else if (trigger != null)
+				trigger.OnPointerUp(new PointerEventData());
+			Host.Step();
+			return null;
+		}
+
+		/// <summary>The active selectable of that name, unless it is missing or covered.</summary>
+		static string Target(string name, out Selectable target)
+		{
+			target = null;
 			GameObject top = null;
 			foreach (Selectable s in UnityEngine.Object.FindObjectsOfType<Selectable>())
 				if (s.enabled)
@@ -102,13 +140,6 @@ namespace GameStart
 				return "no active button named " + name;
 			if (target.transform.root.gameObject != top)
 				return name + " is covered by " + top.name;
-			if (!target.interactable)
-				return name + " is not interactable";
-			if (target is Toggle)
-				((Toggle)target).isOn = !((Toggle)target).isOn;
-			else
-				((Button)target).onClick.Invoke();
-			Host.Step();
 			return null;
 		}
 

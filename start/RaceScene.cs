@@ -85,6 +85,7 @@ namespace GameStart
 			events.motionBlur.enabled = false;
 			events.PushButton = Btn(h, "btn_Push", events.onPushBtnClick);
 			events.EasyButton = Btn(h, "btn_Easy", null, false);
+			Hold(events.EasyButton, events.onEasyBtnDown, events.onEasyBtnUp);
 			controls.pushBtn = events.PushButton.gameObject;
 			controls.easyBtn = events.EasyButton.gameObject;
 			controls.raceBar = Go("RaceBar", h);

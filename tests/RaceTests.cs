@@ -76,6 +76,23 @@ public class RaceTests : GameTest
 	}
 
 	[Fact]
+	public void HoldingTheEasyButtonSwimsSlowlyUntilLetGo()
+	{
+		UserPrefs.unlockLevelsArrays[0] = 3;
+		OpenCareerLevel(2);
+		PlayAndBegin();
+		Wait(3);
+		EventHandler hud = Find<EventHandler>();
+		PlayerController player = Player.GetComponent<PlayerController>();
+		Assert.Null(Game.Command("press btn_Easy"));
+		Wait(1);
+		Assert.InRange(player.translateSpeed, hud.slowBtnSpeed - 0.2f, hud.slowBtnSpeed + 0.2f);
+		Assert.Null(Game.Command("release btn_Easy"));
+		Wait(0.5f);
+		Assert.InRange(player.translateSpeed, hud.slowBtnSpeed + 3, hud.originalSpeed);
+	}
+
+	[Fact]
 	public void SurvivalKnocksOutTheLastEachLapAndPaysThreeTimes()
 	{
 		UserPrefs.unlockLevelsArrays[0] = 7;
