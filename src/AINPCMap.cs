@@ -40,8 +40,8 @@ public class AINPCMap : MonoBehaviour
 
 	void Update()
 	{
-		// Progress is the banked value plus distance to the next point as a fraction of the total.
-		// For example, 0.3 + 20/100 gives 0.5.
+		// Progress is the banked value plus the distance from the last point passed (index moves
+		// on at each point's trigger) as a fraction of the total. For example, 0.3 + 20/100 gives 0.5.
 		cal = Vector3.Distance(transform.position, PointGroup[index].position) / totalDistance;
 		bar.value =  barLastValue + cal;
 	}

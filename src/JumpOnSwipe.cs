@@ -61,7 +61,7 @@ public class JumpOnSwipe : MonoBehaviour
                     }
 
 
-                    if (t.phase == TouchPhase.Moved)
+                    if (t.phase == TouchPhase.Moved && trackSwipe)
                     {
                         secondPressPos = new Vector2(t.position.x, t.position.y);
                         // The swipe is measured from where the touch began. It jumps only when it

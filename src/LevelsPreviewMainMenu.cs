@@ -100,8 +100,9 @@ public class LevelsPreviewMainMenu : MonoBehaviour {
 
 	void StablerPosition()
 	{
-		// StablePositionPerLevel needs an entry for every level index that can be stored in
+		// StablePositionsPerLevelParent needs a child for every level index that can be stored in
 		// UserPrefs.currentLevel.
+		StablePositionPerLevel = refObj.GetPath (StablePositionsPerLevelParent, StablePositionPerLevel);
 		Stable.position=StablePositionPerLevel [UserPrefs.currentLevel].position;
 		Stable.rotation=StablePositionPerLevel [UserPrefs.currentLevel].rotation;
 	}

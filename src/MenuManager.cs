@@ -115,7 +115,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 		
 		public void ReloadCurrentMenu()
 		{
-			Destroy(GameObject.FindWithTag(MenusArray[currentMenu - 1].name));
+			Destroy(GameObject.FindWithTag(MenusArray[currentMenu].name));
 			Instantiate(MenusArray[currentMenu]);
 		}
 	

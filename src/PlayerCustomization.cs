@@ -229,6 +229,11 @@ public class PlayerCustomization : MonoBehaviour
         {
             riderCounter = 0;
         }
+        if(UserPrefs.riderUnlock[riderCounter] == 1)
+        {
+            Variables.lastRiderUnlocked = riderCounter;
+            Variables.riderNumber = riderCounter;
+        }
 
         BuyingSystem(UserPrefs.riderUnlock, riderCounter, 3);
         Selection(riderSelectionSprite, riderCounter);

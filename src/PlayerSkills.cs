@@ -198,21 +198,21 @@ public class PlayerSkills : MonoBehaviour
         }
         else if (Constants.HorseIndex == 4)
         {
-            Speed = PreviewLabs.PlayerPrefs.GetInt("Item4Speed");
-            Stamina = PreviewLabs.PlayerPrefs.GetInt("Item4Stamina");
-            Jump = PreviewLabs.PlayerPrefs.GetInt("Item4Jump");
+            Speed = PreviewLabs.PlayerPrefs.GetInt("Item5Speed");
+            Stamina = PreviewLabs.PlayerPrefs.GetInt("Item5Stamina");
+            Jump = PreviewLabs.PlayerPrefs.GetInt("Item5Jump");
 
-            SpeedText.text = SetTextButtonAndImage("Item4Speed", SpeedUpgradeButton, SpeedDollarSign, SpeedFullyUpgraded);
+            SpeedText.text = SetTextButtonAndImage("Item5Speed", SpeedUpgradeButton, SpeedDollarSign, SpeedFullyUpgraded);
             if (SpeedText.text != String.Empty && !SpeedText.text.Contains("  Coins"))
             {
                 SpeedText.text = SpeedText.text + "  Coins";
             }
-            StaminaText.text = SetTextButtonAndImage("Item4Stamina", StaminaUpgradeButton, StaminaDollarSign, StaminaFullyUpgraded);
+            StaminaText.text = SetTextButtonAndImage("Item5Stamina", StaminaUpgradeButton, StaminaDollarSign, StaminaFullyUpgraded);
             if (StaminaText.text != String.Empty && !StaminaText.text.Contains("  Coins"))
             {
                 StaminaText.text = StaminaText.text + "  Coins";
             }
-            JumpText.text = SetTextButtonAndImage("Item4Jump", JumpUpgradeButton, JumpDollarSign, JumpFullyUpgraded);
+            JumpText.text = SetTextButtonAndImage("Item5Jump", JumpUpgradeButton, JumpDollarSign, JumpFullyUpgraded);
 
             CurrentData(10);
         }
@@ -337,14 +337,14 @@ public class PlayerSkills : MonoBehaviour
         }
         else if (Constants.HorseIndex == 4)
         {
-            //Speed upgrade for item 4
-            temp = PreviewLabs.PlayerPrefs.GetInt("Item4Speed") * 300;
+            //Speed upgrade for item 5
+            temp = PreviewLabs.PlayerPrefs.GetInt("Item5Speed") * 300;
 
-            if (temp <= UserPrefs.totalCoins && UserPrefs.Item4Speed < MaxSpeed)
+            if (temp <= UserPrefs.totalCoins && UserPrefs.Item5Speed < MaxSpeed)
             {
                 SingeltonBase<GAManager>.Instance.LogResourceEvent(true, "Cash", temp, "Cash", "Cash");
                 Effect();//Displaying Upgraded Effect
-                UserPrefs.Item4Speed = UserPrefs.Item4Speed + 1;
+                UserPrefs.Item5Speed = UserPrefs.Item5Speed + 1;
                 UserPrefs.totalCoins = UserPrefs.totalCoins - temp;
                 UserPrefs.Save();
                 Evolve();

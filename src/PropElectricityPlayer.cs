@@ -51,6 +51,7 @@ public class PropElectricityPlayer : MonoBehaviour
     void ActivateCollider()
     {
         isEffectApplied = false;
+        GetComponent<Collider>().enabled = true;
 
     }
     IEnumerator ColorBlinkingEffect()

@@ -44,16 +44,11 @@ public class RendrerPerformanceOptimization : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The renderer stays enabled, because a disabled renderer gets no OnBecameVisible.
+	/// </summary>
 	void OnBecameInvisible()
 	{
-		if(meshRendrer != null)
-		{
-			meshRendrer.enabled = false;
-		}
-		else if(skinMeshRendrer!=null){
-			skinMeshRendrer.enabled = false;
-		}
-
 		if(anim!=null){
 			anim.enabled = false;
 		}

@@ -236,7 +236,10 @@ public class MenuTests : GameTest
 		UserPrefs.totalCoins = 1200;
 		OpenCareerLevel(0);
 		PlayerCustomization shop = Find<PlayerCustomization>();
+		UserPrefs.riderUnlock[1] = 1;
+		Click("btn_Rider");
 		Click("btn_Hair");
+		Assert.True(shop.riderSelectionSprite[1].activeSelf);
 		Assert.True(shop.hairSelectionSprite[1].activeSelf);
 		Assert.Equal(" 1000$", shop.unlockButtonPriceText.text);
 		Assert.True(shop.buyButton.activeSelf);

@@ -23,6 +23,15 @@ public class RaceTests : GameTest
 		Game.Swipe(100);
 		Wait(0.1f);
 		Assert.True(Variables.canPlayerMove);
+		Wait(2);
+		// One touch: up for a few frames (a jump), resting, then moving on once more.
+		for (int frame = 0; frame <= 100; frame++)
+		{
+			TouchPhase phase = frame == 0 ? TouchPhase.Began : frame <= 5 || frame == 100 ? TouchPhase.Moved : TouchPhase.Stationary;
+			Host.Touches = new[] { new Touch { position = new Vector2(Screen.width / 2, Screen.height / 2 + 20 * (frame < 100 ? System.Math.Min(frame, 5) : 6)), phase = phase } };
+			Host.Step();
+		}
+		Assert.True(Player.GetComponent<JumpOnSwipe>().surfaceCollider.enabled);
 		FinishRace();
 		Wait(3);
 

@@ -127,6 +127,11 @@ public class RuleTests : GameTest
 		Assert.True(slowed < 1);
 		Wait(1);
 		Assert.True(movement.forwardSpeed > slowed + 0.5f);
+		Collider electricity = GameObject.Find("Electricity").GetComponent<Collider>();
+		Wait(2.5f);
+		Assert.False(electricity.enabled);
+		Wait(4);
+		Assert.True(electricity.enabled);
 
 		Player.transform.rotation = Quaternion.Euler(0, 180, 0);
 		Player.transform.position = new Vector3(0, 0, 4);
