@@ -40,6 +40,7 @@ public class AIHorseCheatingController : MonoBehaviour {
 	void setKick()
 	{
 		canKick = true;
+		Variables.canKick = true;
 	}
 
 	void OnTriggerEnter(Collider other) 

@@ -281,9 +281,7 @@ public class HurdleHit : MonoBehaviour
 	//resetting water hit bollean
 	void setCollided()
 	{
-		// The water reset also clears the lava flag.
 		collided = false;
-		collidedWithParticles = false;
 	}
 	//resetting the enable run effect boolean
 	void setEnableRunEffect()

@@ -41,7 +41,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 	
 		/// <summary>
 		/// Builds the menu for the current GameManager state. The currentMenu values set here (0
-		/// mode, 1 main, 2 player, 3 level or vehicle) must match the MenusArray order. Store,
+		/// mode, 1 main, 2 player or vehicle, 3 level) must match the MenusArray order. Store,
 		/// evolve and family leave currentMenu as it was.
 		/// </summary>
 		public void StartMenu()
@@ -54,7 +54,7 @@ public class MenuManager : SingeltonBase<MenuManager>
 				currentMenu = 3;
 			} else if (SingeltonBase<GameManager>.Instance.GetCurrentGameState () == GameManager.GameState.VEHICLESELECTIONMENU) {
 				Instantiate (Resources.Load ("uGUIMenus/PlayerSelectionMenu"));
-				currentMenu = 3;
+				currentMenu = 2;
 			} else if (SingeltonBase<GameManager>.Instance.GetCurrentGameState () == GameManager.GameState.MODESELECTION) {
 				Instantiate (Resources.Load ("uGUIMenus/ModeSelection"));
 				currentMenu = 0;

@@ -256,10 +256,11 @@ public class PlayerSkills : MonoBehaviour
             t.text = "Max";
             return String.Empty;
         }
-        // The same button may have been hidden by an earlier call for a maxed item, so it is
-        // turned back on here.
+        // The same button and coin icon may have been hidden by an earlier call for a maxed item,
+        // so they are turned back on here.
         b.interactable = true;
         b.GetComponent<Image>().enabled = true;
+        i.enabled = true;
         t.text = String.Empty;
         // The price is level * 300. Level 0 gives "0" and level 9 gives "2700".
         return String.Empty + PreviewLabs.PlayerPrefs.GetInt(PlayerPrefVarName) * 300;
@@ -268,9 +269,10 @@ public class PlayerSkills : MonoBehaviour
     //Upgrades the speed of the selected character if enough coins are available.
     public void SpeedUpgrade()
     {
-        // NotEnoughCoins checks temp before it is set below, so it sees the value left by the
-        // previous upgrade call.
+        // temp takes this upgrade's price (the same as each branch below) before NotEnoughCoins
+        // checks it.
         SingeltonBase<GameManager>.Instance.ChangeState(GameManager.SoundState.UPGRADESOUND);
+        temp = PreviewLabs.PlayerPrefs.GetInt("Item" + (Constants.HorseIndex + 1) + "Speed") * 300;
         NotEnoughCoins();
 
         if (Constants.HorseIndex == 0)
@@ -355,20 +357,20 @@ public class PlayerSkills : MonoBehaviour
     //Upgrades the stamina of the selected character if enough coins are available.
     public void StaminaUpgrade()
     {
+        temp = PreviewLabs.PlayerPrefs.GetInt("Item" + (Constants.HorseIndex + 1) + "Stamina") * 300;
         NotEnoughCoins();
         if (Constants.HorseIndex == 0)
         {
-            // For this item the price is UserPrefs.increaseFactorStamina rather than level * 300.
-            // Starting from a price p, successive upgrades cost p, 2p, 4p and so on.
-            temp = UserPrefs.increaseFactorStamina;
+            // The price is the stored level times 300, the same figure SetTextButtonAndImage
+            // displays.
+            temp = PreviewLabs.PlayerPrefs.GetInt("Item1Stamina") * 300;
             if (temp <= UserPrefs.totalCoins && UserPrefs.Item1Stamina < MaxStamina)
             {
                 SingeltonBase<GAManager>.Instance.LogResourceEvent(true, "Cash", temp, "Cash", "Cash");
                 Effect();//Displaying Upgraded Effect
                 UserPrefs.Item1Stamina = UserPrefs.Item1Stamina + 1;
                 UserPrefs.totalCoins = UserPrefs.totalCoins - temp;
-                // Doubling happens after the deduction, so only the next purchase pays the doubled
-                // price.
+                // The factor still doubles with each purchase; the price above does not read it.
                 UserPrefs.increaseFactorStamina = UserPrefs.increaseFactorStamina * 2;
                 UserPrefs.Save();
                 Evolve();
@@ -434,6 +436,7 @@ public class PlayerSkills : MonoBehaviour
     //Upgrades the jump of the selected character if enough coins are available.
     public void JumpUpgrade()
     {
+        temp = PreviewLabs.PlayerPrefs.GetInt("Item" + (Constants.HorseIndex + 1) + "Jump") * 300;
         NotEnoughCoins();
         if (Constants.HorseIndex == 0)
         {
@@ -508,9 +511,8 @@ public class PlayerSkills : MonoBehaviour
     //Decides which sound to play when user tries to "upgrade" skills
     private void NotEnoughCoins()
     {
-        // temp is a field, so this compares whatever price was stored last (0 before any upgrade)
-        // with the current coins. Too little plays the click sound and sets OUTOFCOINS; otherwise
-        // the upgrade sound plays.
+        // This compares the price that the caller has just put in temp with the current coins.
+        // Too little plays the click sound and sets OUTOFCOINS; otherwise the upgrade sound plays.
         if (temp > UserPrefs.totalCoins)
         {
             SingeltonBase<GameManager>.Instance.ChangeState(GameManager.GameState.OUTOFCOINS);

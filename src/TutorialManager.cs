@@ -180,8 +180,7 @@ public class TutorialManager : MonoBehaviour
 			
 			yield return new WaitForSeconds (4f);
 			obj.SetActive (false);
-			// Only the end of the push tutorial marks level 2 and all tutorials done and saves
-			// them.
+			// The end of the push tutorial marks level 2 and all tutorials done and saves them.
 			Variables.TutorialTypeID [2] = true;
 			Variables.isTutorialFinished = true;
 			UserPrefs.Save();
@@ -194,14 +193,18 @@ public class TutorialManager : MonoBehaviour
 
 	public void pushPopupTutorial ()
 	{
-		// With the booster bought, the push step is skipped, and TutorialTypeID[2] is not set
-		// here.
+		// With the booster bought, the push step is skipped, and the tutorials are marked done
+		// and saved here.
 		if (!UserPrefs.isSpeedBoosterPurcahsed) {
 			if(!Variables.TutorialTypeID [2]){
 			controlManager.pushBtn.SetActive (true);
 			}
 			pushPopup.SetActive (true);
 			StartCoroutine (disableTutorial (TutorialType.PUSH_TUTORIAL, pushPopup));
+		} else {
+			Variables.TutorialTypeID [2] = true;
+			Variables.isTutorialFinished = true;
+			UserPrefs.Save();
 		}
 	}
 

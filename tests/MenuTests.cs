@@ -117,7 +117,6 @@ public class MenuTests : GameTest
 		Assert.Equal(400, UserPrefs.totalCoins);
 		Assert.Equal("600  Coins", Label("CoinsSpeedText").text);
 		Click("btn_UpgradeSpeed");
-		Click("btn_UpgradeSpeed");
 		Assert.Equal(2, UserPrefs.Item4Speed);
 		Assert.NotNull(Find("LevelOutOfCoins"));
 		Click("btn_Close");

@@ -88,6 +88,7 @@ public class RaceTests : GameTest
 	public void HoldingTheEasyButtonSwimsSlowlyUntilLetGo()
 	{
 		UserPrefs.unlockLevelsArrays[0] = 3;
+		UserPrefs.isSpeedBoosterPurcahsed = true;
 		OpenCareerLevel(2);
 		PlayAndBegin();
 		Wait(3);
@@ -99,6 +100,8 @@ public class RaceTests : GameTest
 		Assert.Null(Game.Command("release btn_Easy"));
 		Wait(0.5f);
 		Assert.InRange(player.translateSpeed, hud.slowBtnSpeed + 3, hud.originalSpeed);
+		Wait(6);
+		Assert.True(Variables.isTutorialFinished);
 	}
 
 	[Fact]

@@ -8,7 +8,7 @@ using Xunit;
 public class RuleTests : GameTest
 {
 	[Fact]
-	public void UpgradesStopAtTheMaximumAndTheFirstDolphinsStaminaPriceDoubles()
+	public void UpgradesStopAtTheMaximumAndTheFirstDolphinsStaminaCostsThePriceShown()
 	{
 		UserPrefs.Item4Speed = 10;
 		UserPrefs.totalCoins = 5000;
@@ -26,8 +26,10 @@ public class RuleTests : GameTest
 		Assert.Equal(0, Constants.HorseIndex);
 		Click("btn_UpgradeStamina");
 		Click("btn_UpgradeStamina");
-		Assert.Equal(3, UserPrefs.Item1Stamina);
-		Assert.Equal(5000 - 300 - 600, UserPrefs.totalCoins);
+		Assert.Equal("900  Coins", Label("CoinsStaminaText").text);
+		Click("btn_UpgradeStamina");
+		Assert.Equal(4, UserPrefs.Item1Stamina);
+		Assert.Equal(5000 - 300 - 600 - 900, UserPrefs.totalCoins);
 	}
 
 	[Theory]
