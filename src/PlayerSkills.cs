@@ -370,8 +370,6 @@ public class PlayerSkills : MonoBehaviour
                 Effect();//Displaying Upgraded Effect
                 UserPrefs.Item1Stamina = UserPrefs.Item1Stamina + 1;
                 UserPrefs.totalCoins = UserPrefs.totalCoins - temp;
-                // The factor still doubles with each purchase; the price above does not read it.
-                UserPrefs.increaseFactorStamina = UserPrefs.increaseFactorStamina * 2;
                 UserPrefs.Save();
                 Evolve();
             }

@@ -18,7 +18,6 @@ public static class UserPrefs
 	public static int currentStoreMenuScreen;
 	public static int playerID;
 	public static int accelerometerFactor;
-	public static int increaseFactorStamina = 300;
 	public static int currentChallenge1, currentChallenge2, currentChallenge3, currentChallenge4, currentChallenge5, currentChallenge6;
 
 	public static int Item1Speed = 1, Item1Stamina = 1, Item1Jump = 1;
