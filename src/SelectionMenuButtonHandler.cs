@@ -13,7 +13,7 @@ public class SelectionMenuButtonHandler : MonoBehaviour {
 		Images = GetComponentsInChildren<Image> ();
 		Text = GetComponentsInChildren<Text> ();
 
-		obj = (FadeInOut)GameObject .FindWithTag("Referrer").GetComponent<FadeInOut>();
+		obj = GameObject.FindWithTag("Referrer").GetComponent<FadeInOut>();
 
 	}
 
