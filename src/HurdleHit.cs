@@ -34,27 +34,27 @@ public class HurdleHit : MonoBehaviour
 		event_handler = GameObject.FindGameObjectWithTag("Hud").GetComponent<EventHandler>();
 		
 		//ignoring bubble particles entity from jump hurdles
-		GameObject[] waterPatches =  GameObject.FindGameObjectsWithTag("JumpObstacle");
+		GameObject[] obstacles =  GameObject.FindGameObjectsWithTag("JumpObstacle");
 		// Children named WaterPatchCollider and SurfaceCollider are required, and every
 		// JumpObstacle and WaterPatch object needs a Collider.
 		Collider bubbles = transform.Find("WaterPatchCollider").GetComponent<Collider>(); 
-		for(int i=0;i<waterPatches.Length; i++)
+		for(int i=0;i<obstacles.Length; i++)
 		{
-			Physics.IgnoreCollision(bubbles, waterPatches[i].GetComponent<Collider>());
+			Physics.IgnoreCollision(bubbles, obstacles[i].GetComponent<Collider>());
 		}
 		
 		//water splash and jump hurdle bar
 		Collider bar = transform.Find("SurfaceCollider").GetComponent<Collider>(); 
-		for(int i=0;i<waterPatches.Length; i++)
+		for(int i=0;i<obstacles.Length; i++)
 		{
-			Physics.IgnoreCollision(bar, waterPatches[i].GetComponent<Collider>());
+			Physics.IgnoreCollision(bar, obstacles[i].GetComponent<Collider>());
 		}
 		
 		//water splash and waterpatch collider
-		waterPatches =  GameObject.FindGameObjectsWithTag("WaterPatch");
-		for(int i=0;i<waterPatches.Length; i++)
+		obstacles =  GameObject.FindGameObjectsWithTag("WaterPatch");
+		for(int i=0;i<obstacles.Length; i++)
 		{
-			Physics.IgnoreCollision(bar, waterPatches[i].GetComponent<Collider>());
+			Physics.IgnoreCollision(bar, obstacles[i].GetComponent<Collider>());
 		}
 	}
 	

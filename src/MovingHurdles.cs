@@ -5,7 +5,7 @@ public class MovingHurdles : MonoBehaviour {
 	//Array for rigidbody of all the childs
 	Rigidbody[] childs;
 	//Random force amount
-	float number;
+	float forceAmount;
 	
 	// Use this for initialization
 	void Start ()
@@ -31,10 +31,10 @@ public class MovingHurdles : MonoBehaviour {
 			{
 				//Enabling the child
 				childs[i].isKinematic = false;
-				//number ranging from 0.004 to 0.009
-				number = Random.Range(0.004f, 0.009f);
+				//forceAmount ranging from 0.004 to 0.009
+				forceAmount = Random.Range(0.004f, 0.009f);
 				//applying the force to the child
-				childs[i].AddForce(childs[i].transform.forward * -number);
+				childs[i].AddForce(childs[i].transform.forward * -forceAmount);
 			}
 		}
 	}

@@ -86,17 +86,17 @@ public class PlayerBoosters : MonoBehaviour
     }
 
 
-    Collider[] GetColliders(GameObject[] array, Collider[] array2)
+    Collider[] GetColliders(GameObject[] objects, Collider[] colliders)
     {
         // The passed array is replaced, not filled. An object without a Collider leaves a null
         // entry.
-        array2 = new Collider[array.Length];
+        colliders = new Collider[objects.Length];
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < objects.Length; i++)
         {
-            array2[i] = array[i].GetComponent<Collider>();
+            colliders[i] = objects[i].GetComponent<Collider>();
         }
-        return array2;
+        return colliders;
     }
 
     void IgnoreCollision(Collider[] array, bool value)

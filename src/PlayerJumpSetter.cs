@@ -25,7 +25,7 @@ public class PlayerJumpSetter : MonoBehaviour
 	/// </summary>
 	void setJumpAnimation()
 	{
-		int value = 0 ; 
+		int jumpLevel = 0 ; 
 		int itemJumpValue = 0; 
 
 		if (Constants.HorseIndex == 0) {
@@ -41,26 +41,26 @@ public class PlayerJumpSetter : MonoBehaviour
 		} 
 		
 		if(Variables.currentModeType.Equals(Variables.ModeType.DoubleBetMode))
-			value = 3;
+			jumpLevel = 3;
 		else
-			value = Mathf.CeilToInt(itemJumpValue / 10f * 4f);
+			jumpLevel = Mathf.CeilToInt(itemJumpValue / 10f * 4f);
 
-		if (value <= 1)
+		if (jumpLevel <= 1)
 		{
 			jumpOnSwipe.surfaceColliderResetTime = 1f;
 		}
 
-		else if (value <= 2)
+		else if (jumpLevel <= 2)
 		{
 			jumpOnSwipe.surfaceColliderResetTime = 1.1111112f;
 		}
 
-		else if (value <= 3)
+		else if (jumpLevel <= 3)
 		{
 			jumpOnSwipe.surfaceColliderResetTime = 1.25f;
 		}
 
-		else if (value <= 4)
+		else if (jumpLevel <= 4)
 		{
 			jumpOnSwipe.surfaceColliderResetTime = 1.4285715f;
 		}

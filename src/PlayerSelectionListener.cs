@@ -109,13 +109,13 @@ public class PlayerSelectionListener : MonoBehaviour {
 		
 		// resetting the attack and health bars of each wolf
 		for (int i = 1; i <= 10; i++) {
-			GameObject X = attackBarPanel.transform.Find ("WolfAttackbar_" + i).gameObject;
-			X.GetComponent<Image> ().sprite = references.GetSprite ("disable");
+			GameObject attackBar = attackBarPanel.transform.Find ("WolfAttackbar_" + i).gameObject;
+			attackBar.GetComponent<Image> ().sprite = references.GetSprite ("disable");
 		}
 		
 		for (int i = 1; i <= 10; i++) {
-			GameObject X = healthBarPanel.transform.Find ("WolfHealthbar_" + i).gameObject;
-			X.GetComponent<Image> ().sprite = references.GetSprite ("disable");
+			GameObject healthBar = healthBarPanel.transform.Find ("WolfHealthbar_" + i).gameObject;
+			healthBar.GetComponent<Image> ().sprite = references.GetSprite ("disable");
 		}
 	}
 	void UpdateCoins() {

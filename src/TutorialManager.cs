@@ -27,7 +27,7 @@ public class TutorialManager : MonoBehaviour
 	ControlManager controlManager;
 	Movement playerMovement;
 	swip swipRef;
-	bool isTutFinished;
+	bool isTutStarted;
 	bool isDiveTutFinished;
 	GameObject currentTutorial;
 
@@ -52,7 +52,7 @@ public class TutorialManager : MonoBehaviour
 		diveTutorial = controlManager.DiveTutorial;
 		pushPopup = controlManager.PushButtonPopup;
 		easyPopup = controlManager.EasyButtonPopup;
-		isTutFinished = false;
+		isTutStarted = false;
 		isDiveTutFinished = false;
 	}
 
@@ -80,7 +80,7 @@ public class TutorialManager : MonoBehaviour
 					Variables.canPlayerMove = true;
 					playerAnim.enabled = true;
 					swipRef.isSwipAllow = true;
-				} else if (swipRef.isFirstTimeDived && isTutFinished && !isDiveTutFinished) {
+				} else if (swipRef.isFirstTimeDived && isTutStarted && !isDiveTutFinished) {
 					isDiveTutFinished = true;
 					currentTutorial.SetActive (false);
 					Variables.canPlayerMove = true;
@@ -92,10 +92,10 @@ public class TutorialManager : MonoBehaviour
 
 
 		// The level 2 sequence starts once the player can move, with normal controls.
-		// isTutFinished keeps it to a single start.
-		if (UserPrefs.currentLevel.Equals (2) && Variables.canPlayerMove && !isTutFinished && !Variables.TutorialTypeID [2] 
+		// isTutStarted keeps it to a single start.
+		if (UserPrefs.currentLevel.Equals (2) && Variables.canPlayerMove && !isTutStarted && !Variables.TutorialTypeID [2] 
 					&& Variables.currentControl.Equals (Variables.ControlType.Normal)) {
-			isTutFinished = true;
+			isTutStarted = true;
 			StartCoroutine (levelThreeTutorial());
 			
 		}
@@ -107,9 +107,9 @@ public class TutorialManager : MonoBehaviour
 
 
 			// Freezes the player until a swipe clears the jump popup.
-			if (UserPrefs.currentLevel.Equals (0) && !isTutFinished && !Variables.TutorialTypeID [0]) {
+			if (UserPrefs.currentLevel.Equals (0) && !isTutStarted && !Variables.TutorialTypeID [0]) {
 				Variables.canPlayerMove = false;
-				isTutFinished = true;
+				isTutStarted = true;
 				jumpTutorial.SetActive (true);
 				StartCoroutine (disableTutorial (TutorialType.JUMP_TUTORIAL, jumpTutorial));
 
@@ -124,8 +124,8 @@ public class TutorialManager : MonoBehaviour
 						StartCoroutine (disableTutorial (TutorialType.TILT_TUTORIAL, tilt));
 					}
 					
-				} else if (!isTutFinished) {
-					isTutFinished = true;
+				} else if (!isTutStarted) {
+					isTutStarted = true;
 					diveTutorial.SetActive (true);
 					StartCoroutine (disableTutorial (TutorialType.DIVE_TUTORIAL, diveTutorial));
 				}
